@@ -1,0 +1,77 @@
+// Stand-in for DOTween (DG.Tweening): only the tweens that the game calls. A tween moves its value
+// linearly over the engine's simulated frames and calls OnComplete at its end.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+
+    public class Tween
+    {
+        internal UnityEngine.Object Target;
+        internal float Duration;
+        internal float Elapsed;
+        internal Action<float> Apply;
+        internal TweenCallback Completed;
+
+        public Tween OnComplete(TweenCallback action)
+        {
+            Completed = action;
+            return this;
+        }
+    }
+
+    public class Tweener : Tween
+    {
+    }
+
+    public static class DOTween
+    {
+        private static readonly List<Tween> mTweens = new List<Tween>();
+
+        internal static Tweener Add(UnityEngine.Object target, float duration, Action<float> apply)
+        {
+            Tweener t = new Tweener { Target = target, Duration = duration, Apply = apply };
+            mTweens.Add(t);
+            return t;
+        }
+
+        internal static void Frame(float dt)
+        {
+            foreach (Tween t in mTweens.ToArray())
+            {
+                if (t.Target == null)
+                {
+                    mTweens.Remove(t);
+                    continue;
+                }
+                t.Elapsed += dt;
+                float k = t.Duration <= 0 ? 1 : Math.Min(1, t.Elapsed / t.Duration);
+                t.Apply(k);
+                if (k >= 1)
+                {
+                    mTweens.Remove(t);
+                    t.Completed?.Invoke();
+                }
+            }
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        {
+            Vector2 from = target.anchoredPosition;
+            return DOTween.Add(target, duration, k => target.anchoredPosition = from + (endValue - from) * k);
+        }
+
+        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
+        {
+            Color from = target.color;
+            return DOTween.Add(target, duration, k => target.color = Color.Lerp(from, endValue, k));
+        }
+    }
+}
