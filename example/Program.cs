@@ -187,10 +187,6 @@ public static class Program
                 Trans(child).SetParent(parent);
             }
         }
-        if (c.GetType() == typeof(GamingPanel) || c.GetType() == typeof(UIManager))
-        {
-            c.gameObject.SetActive(!HiddenAtStart.Contains(c.GetType().Name));
-        }
     }
 
     private static Transform Trans(object o) => o is GameObject go ? go.transform : ((Component)o).transform;
@@ -230,10 +226,7 @@ public static class Program
             return Child(name, parent);
         }
         Component c = Build(t, name, parent);
-        if (c.GetType() != typeof(GamingPanel))
-        {
-            c.gameObject.SetActive(!HiddenAtStart.Contains(name));
-        }
+        c.gameObject.SetActive(!HiddenAtStart.Contains(name));
         return c;
     }
 
