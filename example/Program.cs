@@ -70,7 +70,7 @@ public static class Program
         }
     }
 
-    private static string FindResources()
+    public static string FindResources()
     {
         foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
         {

@@ -18,7 +18,6 @@ public partial class EffectPanel
         {
             UIBasicExtend.Hide(Images[0]);
             UIBasicExtend.Hide(Images[1]);
-            UIBasicExtend.Hide(Images[2]);
         });
     }
 }

@@ -24,17 +24,13 @@ namespace DG.Tweening
         }
     }
 
-    public class Tweener : Tween
-    {
-    }
-
     public static class DOTween
     {
         private static readonly List<Tween> mTweens = new List<Tween>();
 
-        internal static Tweener Add(UnityEngine.Object target, float duration, Action<float> apply)
+        internal static Tween Add(UnityEngine.Object target, float duration, Action<float> apply)
         {
-            Tweener t = new Tweener { Target = target, Duration = duration, Apply = apply };
+            Tween t = new Tween { Target = target, Duration = duration, Apply = apply };
             mTweens.Add(t);
             return t;
         }
@@ -62,13 +58,13 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tween DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
             Vector2 from = target.anchoredPosition;
             return DOTween.Add(target, duration, k => target.anchoredPosition = from + (endValue - from) * k);
         }
 
-        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
+        public static Tween DOColor(this Graphic target, Color endValue, float duration)
         {
             Color from = target.color;
             return DOTween.Add(target, duration, k => target.color = Color.Lerp(from, endValue, k));

@@ -60,7 +60,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int value) => Math.Abs(value);
-        public static float Abs(float value) => Math.Abs(value);
     }
 
     /// <summary>UNITY_RANDOM_SEED, when set, makes a run repeatable.</summary>
@@ -183,8 +182,6 @@ namespace UnityEngine
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
         }
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go)
@@ -206,7 +203,6 @@ namespace UnityEngine
         internal readonly List<Component> Components = new List<Component>();
         public Transform transform { get; private set; }
         public bool activeSelf { get; private set; } = true;
-        public string tag = "Untagged";
 
         public GameObject(string name = "GameObject")
         {
@@ -255,22 +251,6 @@ namespace UnityEngine
         public T GetComponent<T>() => Components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => Components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => Components.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-
-        public IEnumerable<T> GetComponentsInChildren<T>()
-        {
-            foreach (T c in Components.OfType<T>())
-            {
-                yield return c;
-            }
-            foreach (Transform child in transform.Children.ToArray())
-            {
-                foreach (T c in child.gameObject.GetComponentsInChildren<T>())
-                {
-                    yield return c;
-                }
-            }
-        }
 
         internal void MarkDestroyed()
         {
@@ -355,7 +335,6 @@ namespace UnityEngine
         internal virtual Component CloneComponent() => (Component)MemberwiseClone();
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
     }
 
     public class Transform : Component, IEnumerable
@@ -376,8 +355,6 @@ namespace UnityEngine
             set { localPosition = mParent == null ? value : value - mParent.position; }
         }
 
-        public int childCount => Children.Count;
-        public Transform GetChild(int index) => Children[index];
         public IEnumerator GetEnumerator() => Children.ToArray().GetEnumerator();
 
         public void SetParent(Transform newParent)
@@ -449,8 +426,6 @@ namespace UnityEngine
             Engine.Step(c, this);
             return c;
         }
-
-        public void StopAllCoroutines() => Coroutines.Clear();
 
         internal override Component CloneComponent()
         {
@@ -707,7 +682,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> mListeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => mListeners.Add(call);
-        public void RemoveAllListeners() => mListeners.Clear();
 
         public void Invoke(T0 arg0)
         {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,12 +7,7 @@ public class RulesTests
 {
     public RulesTests()
     {
-        string dir = System.AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "Resources", "Data")))
-        {
-            dir = Path.GetDirectoryName(dir);
-        }
-        Resources.RootPath = Path.Combine(dir, "Resources");
+        Resources.RootPath = Program.FindResources();
     }
 
     [Fact]
