@@ -1,6 +1,6 @@
 // The example host: does Unity's part and no more. It builds the scene that the game loads (every
 // [SerializeField] of the game's components filled), runs it on simulated time, and takes commands
-// from standard input: tap NAME, wait SECONDS, screen, quit.
+// from standard input: tap NAME, wait SECONDS, screen, quit (also at the end of input).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,7 +43,7 @@ public static class Program
         Run(Engine.Load);
         Wait(1);
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             string[] parts = line.Trim().Split(' ', 2);
             string arg = parts.Length > 1 ? parts[1].Trim() : "";
@@ -59,8 +59,6 @@ public static class Program
                 case "screen":
                     Screen();
                     break;
-                case "quit":
-                    return;
                 case "":
                     break;
                 default:
@@ -68,6 +66,7 @@ public static class Program
                     break;
             }
         }
+        Run(Engine.Quit);
     }
 
     public static string FindResources()

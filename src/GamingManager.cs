@@ -88,6 +88,11 @@ public class GamingManager : SingletonMono<GamingManager>
         writer.Write(JsonUtility.ToJson(mSaveData));
         writer.Close();
     }
+    //退出时保存
+    private void OnApplicationQuit()
+    {
+        OnSaveGame();
+    }
     //重置游戏
     public void ResetGame()
     {

@@ -329,6 +329,9 @@ public class GamingPanel : MonoEnhanced
         }
         else
         {
+            NightScene.Show();
+            SwitchButtons(0);
+            SettingsButton.Show();
             // The null-conditional lets this run even when the audio manager instance is not
             // available.
             SingletonMono<AudioManager>.Instance?.PlayBGM(1, true);
@@ -412,6 +415,7 @@ public class GamingPanel : MonoEnhanced
                 {
                     EffectPanel.Instance.ShowEffect(SingletonMono<GamingManager>.Instance.SetToTheMorning);
                     RoleSwitch.SwitchID(CurrentOption.OptionID);
+                    CurrentOption = null;
                 }
                 else if (CurrentOption.OptionID == 4014)
                 {
@@ -684,7 +688,7 @@ public class GamingPanel : MonoEnhanced
             SingletonMono<GamingManager>.Instance.AddTime(CurrentOption.TimeConsume);
         if (CurrentOption.OptionID == 4004)
         {
-            SingletonMono<GamingManager>.Instance.SetActivityStatus(5);
+            SingletonMono<GamingManager>.Instance.SetActivityStatus(0);
             CreateOptions();
         }
         else if (CurrentOption.OptionID == 4009)//家

@@ -557,6 +557,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Quits: OnApplicationQuit for every script, as Unity sends it.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in AllObjects().SelectMany(g => g.Components.OfType<MonoBehaviour>()).ToArray())
+            {
+                Call(mb, "OnApplicationQuit");
+            }
+        }
+
         internal static void Activate(GameObject go)
         {
             if (Loading || !go.activeInHierarchy)

@@ -20,6 +20,19 @@ public class ActivityTests
     }
 
     [Fact]
+    public void TakeawayLeavesTheGameAtHomeForTheNextStart()
+    {
+        GameHost host = new GameHost();
+        host.Play("tap 其他; tap 叫外卖; tap 叫外卖; wait 4");
+        Assert.Contains("\"ActivityStatus\":0", host.SaveData);
+        string screen = GameHost.Last(host.Play("screen"));
+        foreach (string shown in new[] { "PlaceText: 家", "日常 [关]", "其他 [关]", "SettingsButton" })
+        {
+            Assert.Contains(shown, screen);
+        }
+    }
+
+    [Fact]
     public void VenueOptionThatCostsMoreThanIsHeldIsRefused()
     {
         GameHost host = new GameHost(AtKtv.Replace("300", "50"));

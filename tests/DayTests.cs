@@ -22,6 +22,15 @@ public class DayTests
     }
 
     [Fact]
+    public void AfterASleepTheNextTapOnSleepOnlyShowsItsTip()
+    {
+        string[] screens = GameHost.Screens(new GameHost().Play(Sleep + "; tap 日常; tap 睡觉; screen; tap 睡觉; wait 4; screen"));
+        Assert.Contains("DescriptionText: 早点休息", screens[1]);
+        Assert.Contains("DaysText: 剩余28天", screens[1]);
+        Assert.Contains("DaysText: 剩余27天", screens[2]);
+    }
+
+    [Fact]
     public void RecordShowsAStyleUnlockedBeforeARestart()
     {
         GameHost host = new GameHost(Evening.Replace("\"Hair\":15", "\"Hair\":43"));
@@ -49,6 +58,18 @@ public class DayTests
             Assert.Contains(shown, screens[3]);
         }
         Assert.DoesNotContain("EndingPanel", screens[3]);
+    }
+
+    [Fact]
+    public void RestartAfterAnEndingWhileOutBeginsAtHome()
+    {
+        GameHost host = new GameHost(Evening.Replace("\"Hours\":20", "\"Hours\":10").Replace("\"ActivityStatus\":0", "\"ActivityStatus\":3").Replace("\"Health\":50", "\"Health\":1"));
+        string screen = GameHost.Last(host.Play("tap 打街机; tap 打街机; wait 4; tap EndingPanel; tap EndingPanel; tap RestartButton; wait 1; screen"));
+        foreach (string shown in new[] { "PlaceText: 家", "DaysText: 剩余29天", "日常 [关]", "SettingsButton", "NightScene" })
+        {
+            Assert.Contains(shown, screen);
+        }
+        Assert.DoesNotContain("OptionButton", screen);
     }
 
     [Theory]

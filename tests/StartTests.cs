@@ -24,4 +24,18 @@ public class StartTests
         }
         Assert.DoesNotContain("TogglesParent", screen);
     }
+
+    [Fact]
+    public void QuittingKeepsTheMorningAndThePlace()
+    {
+        GameHost host = new GameHost();
+        host.Play("tap 日常; tap 睡觉; tap 睡觉; wait 4");
+        string screen = GameHost.Last(host.Play("screen"));
+        Assert.Contains("DaysText: 剩余28天", screen);
+        Assert.Contains("TimeText: 08:00", screen);
+        host.Play("tap 出门; tap 去KTV; tap 去KTV; wait 2");
+        screen = GameHost.Last(host.Play("screen"));
+        Assert.Contains("PlaceText: KTV", screen);
+        Assert.Contains("NameText: 唱歌", screen);
+    }
 }
