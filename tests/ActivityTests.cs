@@ -26,10 +26,7 @@ public class ActivityTests
         host.Play("tap 其他; tap 叫外卖; tap 叫外卖; wait 4");
         Assert.Contains("\"ActivityStatus\":0", host.SaveData);
         string screen = GameHost.Last(host.Play("screen"));
-        foreach (string shown in new[] { "PlaceText: 家", "日常 [关]", "其他 [关]", "SettingsButton" })
-        {
-            Assert.Contains(shown, screen);
-        }
+        GameHost.Shows(screen, "PlaceText: 家", "日常 [关]", "其他 [关]", "SettingsButton");
     }
 
     [Fact]

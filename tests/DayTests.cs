@@ -53,10 +53,7 @@ public class DayTests
         Assert.DoesNotContain("TitleText", screens[1]);
         Assert.Contains("TitleText: 《无情妖风》", screens[2]);
         Assert.Contains("RestartButton", screens[2]);
-        foreach (string shown in new[] { "DaysText: 剩余29天", "TimeText: 08:00", "MoneyText: 200", "日常 [关]" })
-        {
-            Assert.Contains(shown, screens[3]);
-        }
+        GameHost.Shows(screens[3], "DaysText: 剩余29天", "TimeText: 08:00", "MoneyText: 200", "日常 [关]");
         Assert.DoesNotContain("EndingPanel", screens[3]);
     }
 
@@ -65,10 +62,7 @@ public class DayTests
     {
         GameHost host = new GameHost(Evening.Replace("\"Hours\":20", "\"Hours\":10").Replace("\"ActivityStatus\":0", "\"ActivityStatus\":3").Replace("\"Health\":50", "\"Health\":1"));
         string screen = GameHost.Last(host.Play("tap 打街机; tap 打街机; wait 4; tap EndingPanel; tap EndingPanel; tap RestartButton; wait 1; screen"));
-        foreach (string shown in new[] { "PlaceText: 家", "DaysText: 剩余29天", "日常 [关]", "SettingsButton", "NightScene" })
-        {
-            Assert.Contains(shown, screen);
-        }
+        GameHost.Shows(screen, "PlaceText: 家", "DaysText: 剩余29天", "日常 [关]", "SettingsButton", "NightScene");
         Assert.DoesNotContain("OptionButton", screen);
     }
 

@@ -47,4 +47,13 @@ public class GameHost
     }
 
     public static string Last(string output) => Screens(output).Last();
+
+    /// <summary>Asserts that the screen shows each of the lines.</summary>
+    public static void Shows(string screen, params string[] shown)
+    {
+        foreach (string line in shown)
+        {
+            Assert.Contains(line, screen);
+        }
+    }
 }

@@ -6,11 +6,8 @@ public class StartTests
     public void NewGameStartsAtHomeOnTheFirstMorning()
     {
         string screen = GameHost.Last(new GameHost().Play("screen"));
-        foreach (string shown in new[] { "PlaceText: 家", "DaysText: 剩余29天", "TimeText: 08:00", "TimePartText: A.M", "MoneyText: 200",
-            "HairSlider = 0.42", "HealthSlider = 0.5", "MentalSlider = 0.4", "日常 [关]", "出门 [关]", "休闲 [关]", "其他 [关]", "HairStyles5" })
-        {
-            Assert.Contains(shown, screen);
-        }
+        GameHost.Shows(screen, "PlaceText: 家", "DaysText: 剩余29天", "TimeText: 08:00", "TimePartText: A.M", "MoneyText: 200",
+            "HairSlider = 0.42", "HealthSlider = 0.5", "MentalSlider = 0.4", "日常 [关]", "出门 [关]", "休闲 [关]", "其他 [关]", "HairStyles5");
     }
 
     [Fact]
@@ -18,10 +15,7 @@ public class StartTests
     {
         GameHost host = new GameHost("{\"Hours\":14,\"Money\":500,\"RemainingDays\":20,\"ActivityStatus\":1,\"Health\":50,\"Mental\":40,\"Hair\":15,\"HairIndex\":5}");
         string screen = GameHost.Last(host.Play("screen"));
-        foreach (string shown in new[] { "TimeText: 14:00", "TimePartText: P.M", "MoneyText: 500", "DaysText: 剩余20天", "PlaceText: KTV", "NameText: 唱歌", "NameText: 回家" })
-        {
-            Assert.Contains(shown, screen);
-        }
+        GameHost.Shows(screen, "TimeText: 14:00", "TimePartText: P.M", "MoneyText: 500", "DaysText: 剩余20天", "PlaceText: KTV", "NameText: 唱歌", "NameText: 回家");
         Assert.DoesNotContain("TogglesParent", screen);
     }
 
