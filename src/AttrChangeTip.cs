@@ -29,6 +29,9 @@ public class AttrChangeTip : MonoEnhanced
     {
         Enable();
         SingletonMono<AudioManager>.Instance.PlaySound(1);
+        // 取消上一条提示的等待和淡出
+        StopAllCoroutines();
+        Msg.DOKill();
         // Reset to full opacity first, since a previous fade may have left it transparent.
         Msg.color = DefaultColor;
         Msg.text = msg;

@@ -29,9 +29,9 @@ public class DataReader : SingletonMono<DataReader>
     private void OnLoadEventsData()
     {
         TextAsset textAsset = Resources.Load<TextAsset>(ConstData.EVENT_DATA_PATH);
-        // Lines are split on '\n' only. A trailing empty line makes int.Parse throw, and a '\r'
-        // stays on the last field.
-        string[] eSplit = textAsset.text.Split('\n');
+        // Lines are split on '\n' only, after the trailing newline is trimmed. A '\r' stays on the
+        // last field.
+        string[] eSplit = textAsset.text.TrimEnd().Split('\n');
         List<EventData> eventDatas = new List<EventData>();
         foreach (string item in eSplit)
         {
@@ -54,7 +54,7 @@ public class DataReader : SingletonMono<DataReader>
     }
     private void OnLoadOptionsData()
     {
-        string[] sArray = Resources.Load<TextAsset>(ConstData.OPTION_DATA_PATH).text.Split('\n');
+        string[] sArray = Resources.Load<TextAsset>(ConstData.OPTION_DATA_PATH).text.TrimEnd().Split('\n');
         List<OptionData> optionDatas = new List<OptionData>();
         foreach (string item in sArray)
         {
@@ -96,7 +96,7 @@ public class DataReader : SingletonMono<DataReader>
     }
     private void OnLoadItemsData()
     {
-        string[] strItemDatas = Resources.Load<TextAsset>(ConstData.ITEM_DATA_PATH).text.Split('\n');
+        string[] strItemDatas = Resources.Load<TextAsset>(ConstData.ITEM_DATA_PATH).text.TrimEnd().Split('\n');
         List<ItemData> itemDatas = new List<ItemData>();
         foreach (string itemStr in strItemDatas)
         {
@@ -118,7 +118,7 @@ public class DataReader : SingletonMono<DataReader>
     }
     private void OnLoadEndingData()
     {
-        string[] endingArr = Resources.Load<TextAsset>(ConstData.ENDING_DATA_PATH).text.Split('\n');
+        string[] endingArr = Resources.Load<TextAsset>(ConstData.ENDING_DATA_PATH).text.TrimEnd().Split('\n');
         List<EndingData> endingDatas = new List<EndingData>();
         foreach (string ending in endingArr)
         {
@@ -136,7 +136,7 @@ public class DataReader : SingletonMono<DataReader>
     }
     private void OnLoadEndingContentData()
     {
-        string[] contentArr = Resources.Load<TextAsset>(ConstData.ENDING_CONTENT_PATH).text.Split('\n');
+        string[] contentArr = Resources.Load<TextAsset>(ConstData.ENDING_CONTENT_PATH).text.TrimEnd().Split('\n');
         List<EndingContentData> contentDatas = new List<EndingContentData>();
         foreach (string item in contentArr)
         {

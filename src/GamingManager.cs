@@ -262,8 +262,7 @@ public class GamingManager : SingletonMono<GamingManager>
         }
         ItemSaveData newItem = new ItemSaveData();
         newItem.ItemID = id;
-        // A new entry always starts at 1, whatever count was passed in.
-        newItem.Count = 1;
+        newItem.Count = count;
         ItemSaveDatas.Add(newItem);
     }
     /// <summary>

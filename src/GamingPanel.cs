@@ -66,9 +66,9 @@ public class GamingPanel : MonoEnhanced
     /// <summary>
     /// Scales the fixed tip offsets from a 1080-wide reference to the real screen. On a 540-wide
     /// screen, Factor is 2, so 222 / Factor places the tip 111 pixels away. Screen.width is read
-    /// once, when the component is created.
+    /// once, in Init.
     /// </summary>
-    private float Factor = 1080f / Screen.width;
+    private float Factor;
     private float Factor2 = 1f;
 
 
@@ -79,6 +79,7 @@ public class GamingPanel : MonoEnhanced
     public override void Init()
     {
         base.Init();
+        Factor = 1080f / Screen.width;
         mRect = GetComponent<RectTransform>();
         Offset = Vector2.zero;
         OptionButtons = new List<GameObject>();

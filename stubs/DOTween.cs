@@ -35,6 +35,11 @@ namespace DG.Tweening
             return t;
         }
 
+        internal static void Kill(UnityEngine.Object target)
+        {
+            mTweens.RemoveAll(t => t.Target == target);
+        }
+
         internal static void Frame(float dt)
         {
             foreach (Tween t in mTweens.ToArray())
@@ -68,6 +73,11 @@ namespace DG.Tweening
         {
             Color from = target.color;
             return DOTween.Add(target, duration, k => target.color = Color.Lerp(from, endValue, k));
+        }
+
+        public static void DOKill(this Component target)
+        {
+            DOTween.Kill(target);
         }
     }
 }

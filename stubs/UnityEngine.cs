@@ -427,6 +427,11 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopAllCoroutines()
+        {
+            Coroutines.Clear();
+        }
+
         internal override Component CloneComponent()
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneComponent();

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,17 @@ public class RulesTests
         {
             Assert.Contains(endings.Take(7), e => hair >= e.EndingRangeMin && hair <= e.EndingRangeMax);
         }
+
+        // Files that end with a newline load to their last table
+        string root = Directory.CreateTempSubdirectory("res").FullName;
+        Directory.CreateDirectory(Path.Combine(root, "Data"));
+        foreach (string file in Directory.GetFiles(Path.Combine(Resources.RootPath, "Data")))
+        {
+            File.WriteAllText(Path.Combine(root, "Data", Path.GetFileName(file)), File.ReadAllText(file) + "\n");
+        }
+        Resources.RootPath = root;
+        SingletonMono<DataReader>.Instance.Init();
+        Assert.All(endings, e => Assert.NotEmpty(ConstData.GetEndingContentData(e.EndingID).Contents));
     }
 
     [Fact]
