@@ -72,18 +72,14 @@ public class ItemData
     public int Price;               //售价
 }
 /// <summary>
-/// This attribute applies to OptionData, which is the next class.
-/// </summary>
-[System.Serializable]
-
-/// <summary>
 /// 选项Data
 /// </summary>
+[System.Serializable]
 public class OptionData
 {
     public int OptionID;            //选项ID
     public string SpriteName;       //图片名称
-    public string OptinName;        //选项名称
+    public string OptionName;       //选项名称
     public string ConfirmText;      //确定按钮显示文本
     public int TimeConsume;         //消耗时间
     public int Health;              //健康值的抽象变化

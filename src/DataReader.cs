@@ -61,7 +61,7 @@ public class DataReader : SingletonMono<DataReader>
             string[] valueArr = item.Split(',');
             OptionData optionData = new OptionData();
             optionData.OptionID = int.Parse(valueArr[0]);
-            optionData.OptinName = valueArr[1];
+            optionData.OptionName = valueArr[1];
             optionData.TimeConsume = int.Parse(valueArr[2]);
             optionData.Health = int.Parse(valueArr[3]);
             optionData.Mental = int.Parse(valueArr[4]);

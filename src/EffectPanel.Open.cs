@@ -5,7 +5,7 @@ public partial class EffectPanel
     /// <summary>
     /// 黑屏后执行回调, 再像睁眼一样由两半图片分开打开画面
     /// </summary>
-    private void cr()
+    private void OpenEyes()
     {
         mCallback?.Invoke();
         UIBasicExtend.Show(Images[0]);

@@ -55,11 +55,11 @@ public partial class EffectPanel : MonoEnhanced
         mCallback = callback;
         UIBasicExtend.Show(Images[2]);
         Images[2].color = new Color(0, 0, 0, 0);
-        Images[2].DOColor(new Color(0, 0, 0, 1), 1).OnComplete(Re);
+        Images[2].DOColor(new Color(0, 0, 0, 1), 1).OnComplete(WaitAndOpen);
     }
 
-    void Re()
+    void WaitAndOpen()
     {
-        this.StartCoroutineDelay(0.5f, cr);
+        this.StartCoroutineDelay(0.5f, OpenEyes);
     }
 }

@@ -19,7 +19,7 @@ public class OptionButton : MonoBehaviour, IPointerClickHandler
     {
         mPanel = panel;
         mData = SingletonMono<EventManager>.Instance.GetOptionData(OptionID);
-        NameText.text = mData.OptinName;
+        NameText.text = mData.OptionName;
         mIsDynamic = false;
     }
 
@@ -30,7 +30,7 @@ public class OptionButton : MonoBehaviour, IPointerClickHandler
         mPanel = panel;
         mPosId = posId;
         mIsDynamic = isDynamic;
-        NameText.text = data.OptinName;
+        NameText.text = data.OptionName;
     }
 
     public void OnPointerClick(PointerEventData eventData)
