@@ -21,13 +21,9 @@ public class AudioManager : SingletonMono<AudioManager>
 
         mBGMSource = this.gameObject.AddComponent<AudioSource>();
 
-        AudioClip[] soundList = Resources.LoadAll<AudioClip>("Sound");
-        AudioClip[] bgmLiSt = Resources.LoadAll<AudioClip>("BackgroundMusic");
-        AudioClip[] optionSounds = Resources.LoadAll<AudioClip>("OptionSound");
-
-        SoundList.AddRange(soundList);
-        BGMList.AddRange(bgmLiSt);
-        OptionSounds.AddRange(optionSounds);
+        SoundList.AddRange(Resources.LoadAll<AudioClip>("Sound"));
+        BGMList.AddRange(Resources.LoadAll<AudioClip>("BackgroundMusic"));
+        OptionSounds.AddRange(Resources.LoadAll<AudioClip>("OptionSound"));
 
         // Parented to the main camera at its origin so clips played at this position are heard at
         // the listener.
